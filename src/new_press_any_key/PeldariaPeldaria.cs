@@ -147,12 +147,12 @@ namespace Scene
 			chip[1].Draw(f.RelativeX(-4), f.RelativeY(2 * c), 32, 32);
 		}
 
-		protected void DrawCursor(Alnodor.Fontlet f, Cursor cursor)
+		protected void DrawCursor(Alnodor.Fontlet f, Alnodor.Cursor cursor)
 		{
 			this.DrawCursor(f, cursor.Pos);
 		}
 
-		protected void DrawCursor(Alnodor.Fontlet f, Cursor2D cursor)
+		protected void DrawCursor(Alnodor.Fontlet f, Alnodor.Cursor2D cursor)
 		{
 			chip[1].Draw(
 				f.RelativeX(0) + f.unitX * (int)cursor.X - 32,

@@ -1,0 +1,9 @@
+namespace Alnodor {
+	/// <summary>
+	/// マウス
+	/// </summary>
+	public class Mouse {
+		public Mouse(Form form) {
+		}
+	}
+}
