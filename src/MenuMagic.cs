@@ -78,6 +78,7 @@ namespace Scene
                 }
                 DrawCursor(magics, cursor);
             }
+            if (cursor.Index < magslist.Length)
             using (var desc = fx.Relation(0, 32))
             {
                 DrawChipBox(desc, 58, 3);
