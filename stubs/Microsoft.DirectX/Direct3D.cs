@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
@@ -206,19 +207,36 @@ namespace Microsoft.DirectX.Direct3D {
 			}
 			Bitmap bmp = texture.Bitmap;
 			RectangleF src = RectangleF.FromLTRB(v[0].Tu * bmp.Width, v[0].Tv * bmp.Height, v[3].Tu * bmp.Width, v[3].Tv * bmp.Height);
-			PointF[] dest = { ToPoint(v[0]), ToPoint(v[1]), ToPoint(v[2]) };
-			if (color.ToArgb() == Color.White.ToArgb()) {
-				g.DrawImage(bmp, dest, src, GraphicsUnit.Pixel);
+			Rectangle part = Rectangle.Intersect(Rectangle.Round(src), new Rectangle(new Point(), bmp.Size));
+			if (part.Width <= 0 || part.Height <= 0) {
 				return;
 			}
-			var tint = new ColorMatrix();
-			tint.Matrix00 = color.R / 255f;
-			tint.Matrix11 = color.G / 255f;
-			tint.Matrix22 = color.B / 255f;
-			tint.Matrix33 = color.A / 255f;
-			using (var attributes = new ImageAttributes()) {
+			// System.Drawing goes over the whole image on every draw: draw from a copy of the part used.
+			Bitmap piece = bmp;
+			if (part.Size != bmp.Size) {
+				piece = new Bitmap(part.Width, part.Height);
+				using (Graphics pg = Graphics.FromImage(piece)) {
+					pg.CompositingMode = CompositingMode.SourceCopy;
+					pg.DrawImageUnscaled(bmp, -part.X, -part.Y);
+				}
+			}
+			ImageAttributes attributes = null;
+			if (color.ToArgb() != Color.White.ToArgb()) {
+				var tint = new ColorMatrix();
+				tint.Matrix00 = color.R / 255f;
+				tint.Matrix11 = color.G / 255f;
+				tint.Matrix22 = color.B / 255f;
+				tint.Matrix33 = color.A / 255f;
+				attributes = new ImageAttributes();
 				attributes.SetColorMatrix(tint);
-				g.DrawImage(bmp, dest, src, GraphicsUnit.Pixel, attributes);
+			}
+			PointF[] dest = { ToPoint(v[0]), ToPoint(v[1]), ToPoint(v[2]) };
+			g.DrawImage(piece, dest, new RectangleF(src.X - part.X, src.Y - part.Y, src.Width, src.Height), GraphicsUnit.Pixel, attributes);
+			if (piece != bmp) {
+				piece.Dispose();
+			}
+			if (attributes != null) {
+				attributes.Dispose();
 			}
 		}
 
