@@ -62,13 +62,14 @@ static class Game {
 	}
 
 	/// <summary>
-	/// Runs the scene in the form's own loop while xdotool holds each key for a moment;
+	/// Runs the scene in the form's own loop while xdotool holds each key for a moment in the
+	/// form's window, giving it the keys again before each (F2 hides and shows it);
 	/// the form is closed after 30 seconds if the keys have not closed it.
 	/// </summary>
 	public static void RunWithKeys(Form form, IScene scene, params string[] keys) {
 		string chain = "sleep 1";
 		foreach (string k in keys) {
-			chain += " keydown " + k + " sleep 0.15 keyup " + k + " sleep 0.15";
+			chain += " windowfocus --sync " + form.Handle + " keydown " + k + " sleep 0.15 keyup " + k + " sleep 0.5";
 		}
 		var timer = new System.Windows.Forms.Timer();
 		timer.Interval = 30000;
