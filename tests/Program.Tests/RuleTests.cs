@@ -24,7 +24,7 @@ public class RuleTests {
 		Assert.Equal(35, stun.status.よろめき);
 
 		Assert.True(Item.DB.ContainsKey("ロングソード"));
-		Assert.Equal("", new Item().Name);
+		Assert.Equal(135, Item.DB.Count);
 	}
 
 	[Fact]
