@@ -17,7 +17,7 @@ namespace Alnodor {
             this.X = new Cursor(w);
             this.Y = new Cursor(h);
             this.XB = new Cursor(0);
-            this.YB = new Cursor(count / w - h - 1);
+            this.YB = new Cursor(count / w - h + 1);
         }
 
         public int Base {

@@ -65,6 +65,9 @@ public class JobTests : IDisposable {
 	[Fact]
 	public void ItemListScrollsPastItsSeventeenRows() {
 		var items = new MenuItem();
+		Game.User(form, items, Button.Up);
+		Assert.Equal(Party.items.Capacity - 2, Game.Field<Cursor2D>(items, "cursor").Index);
+		Game.User(form, items, Button.Down);
 		for (int i = 0; i < 17; ++i) {
 			Game.User(form, items, Button.Down);
 		}

@@ -131,8 +131,8 @@ public class RuleTests {
 		var cursor = new Cursor2D(2, 17, 40);
 		Assert.True(cursor.Process(Press(Button.Up)));
 		Assert.Equal(16, (int)cursor.Y);
-		Assert.Equal(2, cursor.Base);
-		Assert.Equal(34, cursor.Index);
+		Assert.Equal(6, cursor.Base);
+		Assert.Equal(38, cursor.Index);
 		Assert.True(cursor.Process(Press(Button.Down)));
 		Assert.Equal(0, cursor.Index);
 
