@@ -94,8 +94,13 @@ namespace Alnodor {
 			}
 
 			public void Dispose() {
-				surface.Dispose();
-				bmp.Dispose();
+				if (surface != null) {
+					surface.Dispose();
+				}
+				if (bmp != null) {
+					bmp.Dispose();
+				}
+				GC.SuppressFinalize(this);
 			}
 
 			public Image2(D3D.Device dev, string filename) {
@@ -103,6 +108,7 @@ namespace Alnodor {
 				try {
 					surface = new D3D.Surface(dev, bmp, D3D.Pool.Default);
 				} catch (System.Exception e) {
+					bmp.Dispose();
 					throw new System.Exception("Image2のエラー:" + e.Message);
 				}
 			}

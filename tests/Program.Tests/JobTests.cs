@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Runtime.Serialization;
 using Alnodor;
 using Scene;
 using Xunit;
@@ -195,6 +196,10 @@ public class StartTests {
 		Assert.All(Party.chars, c => Assert.Equal(c.OrigMagicpoint, c.Magicpoint));
 		Assert.Equal(Item.DB.Values, Party.items);
 		Assert.All(Party.items, item => Assert.True(item.amount >= 1));
+		// An image whose file failed to load, as its finalizer disposes it
+		foreach (Type type in new[] { typeof(Image), typeof(Peldaria.Image2) }) {
+			((IDisposable)FormatterServices.GetUninitializedObject(type)).Dispose();
+		}
 
 		var info = new ProcessStartInfo("mono", "Program.exe");
 		info.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;

@@ -14,7 +14,9 @@ namespace Alnodor
 
     public void Dispose()
     {
-      bmp.Dispose();
+      if (bmp != null)
+        bmp.Dispose();
+      GC.SuppressFinalize(this);
     }
 
     public static implicit operator Bitmap(Image x)
