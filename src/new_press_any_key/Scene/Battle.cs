@@ -60,12 +60,11 @@ namespace Scene
 
 
 		// 描画…
-		void Draw(Character ch, int chx, int chy)
+		void Draw(Character ch, Sprite ss, int chx, int chy)
 		{
 			int Frames = form.Frames;
 
 			Status s = ch.status;
-			Sprite ss = war[11 * ch.num + AnimPattern(0, Frames)];
 
 			CharDraw c = new CharDraw(ss, chx, chy);
 
@@ -93,7 +92,7 @@ namespace Scene
 				};
 				float ratio = 0.75f;
 				peldaria.AlphaBrend(AlphaBrendType.AddSigned);
-				peldaria.DrawSprite(war[0], chx, chy - 64 * (1-ratio) / 2, 64, 64 * ratio, 0, 0, 1, ratio, alpha);
+				peldaria.DrawSprite(ss, chx, chy - 64 * (1-ratio) / 2, 64, 64 * ratio, 0, 0, 1, ratio, alpha);
 			}
 			else if(s.狂戦士 > 0)
 			{
@@ -199,7 +198,7 @@ namespace Scene
 
 				Sprite ss = war[ch.num*11 + AnimPattern(i, Frames)];
 
-				Draw(ch, chx, chy);
+				Draw(ch, ss, chx, chy);
 			}
 
 			magicEffects.Paint();
