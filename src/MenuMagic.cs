@@ -7,16 +7,14 @@ namespace Scene
 {
     class MenuMagic : Base, IScene
     {
-        int cols;
-        bool compact;
+        int cols { get { return chi.Ref.Class.Mage ? 4 : 3; } }
+        bool compact { get { return !chi.Ref.Class.Mage; } }
         Cursor2D cursor;
         Ut.CharIndex chi;
 
         public MenuMagic(Ut.CharIndex chi)
         {
             this.chi = chi;
-            cols = chi.Ref.Class.Mage ? 4 : 3;
-            compact = !chi.Ref.Class.Mage;
             cursor = new Cursor2D(cols, 6);
         }
 
@@ -30,6 +28,7 @@ namespace Scene
                 case Alnodor.Button.A: form.Run(new MenuMagicWho(chi.Ref)); break;
                 default: cursor.Process(inp); break;
             }
+            if (cursor.X.Count != cols) cursor = new Cursor2D(cols, 6);
             return true;
         }
 

@@ -97,8 +97,11 @@ public class JobTests : IDisposable {
 
 		Game.User(form, magic, Button.R);
 		Assert.Same(Party.chars[(mage + 1) % 5], chi.Ref);
+		Assert.Equal(3, Game.Field<Cursor2D>(magic, "cursor").X.Count);
+		Game.Paint(form, magic);
 		Game.User(form, magic, Button.L);
 		Assert.Same(Party.chars[mage], chi.Ref);
+		Assert.Equal(4, Game.Field<Cursor2D>(magic, "cursor").X.Count);
 		Assert.False(Game.User(form, magic, Button.B));
 	}
 
