@@ -98,7 +98,7 @@ namespace Scene
                         if (I == 4 || I == 9) y += 0.5f;
                         float Y = I + y;
                         int delta = after[I] - before[I];
-                        if (I == 8) delta = -delta;
+                        if (I == 9) delta = -delta;
                         var C = delta > 0 ? Col.Lime : delta < 0 ? Col.Red : Col.White;
                         optPara.Draw(0, Y, paras[I]);
                         optPara.Draw(18, Y, @"{0,3}", before[I]);
