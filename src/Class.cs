@@ -39,6 +39,7 @@ public class Character {
 		}
 		set {
 			xp = Const.RoundExperience (value);
+			level = 0;
 
 			for (int i = 1; i < 50; ++i) {
 				int nlvexp = i * 100 + i * (i - 1) * 100 + 100;
