@@ -128,7 +128,7 @@ namespace Alnodor
       {
         ((ISceneExBegin)scene).Begin();
       }
-      catch (InvalidCastException)
+      catch (InvalidCastException) when (!(scene is ISceneExBegin))
       {
       }
       catch { throw; }
@@ -137,7 +137,7 @@ namespace Alnodor
       {
         ((ISceneExEnd)scene).End();
       }
-      catch (InvalidCastException)
+      catch (InvalidCastException) when (!(scene is ISceneExEnd))
       {
       }
       catch { throw; }
