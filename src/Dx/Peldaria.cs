@@ -649,9 +649,7 @@ namespace Alnodor {
 		public static void Fault(string hint, System.Exception e) {
 			MessageBox.Show(hint + ":" + e.ToString());
 			Application.Exit();
-			while (true) {
-				System.Threading.Thread.Sleep(1);
-			}
+			Environment.Exit(1);
 		}
 		#endregion
 
