@@ -131,7 +131,7 @@ namespace Alnodor {
 			Rectangle srcRect = new Rectangle(0, 0, srcSurface.Description.Width, srcSurface.Description.Height);
 
 			D3D.Surface dstSurface = CurrentSurface;
-			Rectangle dstRect = new Rectangle(0, 0, dstSurface.Description.Width, dstSurface.Description.Height);
+			Rectangle dstRect = new Rectangle(0, 0, w, h);
 
 			dev.StretchRectangle(srcSurface, srcRect, dstSurface, dstRect, D3D.TextureFilter.Linear);
 		}
