@@ -483,6 +483,7 @@ namespace Alnodor {
 
 		private void InitDevice() {
 			if (dev != null) {
+				vertexBuffer.Dispose();
 				dev.Dispose();
 				dev = null;
 			}

@@ -108,7 +108,7 @@ namespace Microsoft.DirectX.Direct3D {
 		}
 	}
 
-	public class VertexBuffer {
+	public class VertexBuffer : IDisposable {
 		internal GraphicsStream Stream = new GraphicsStream();
 
 		public VertexBuffer(Type type, int count, Device device, Usage usage, VertexFormats format, Pool pool) {
@@ -119,6 +119,10 @@ namespace Microsoft.DirectX.Direct3D {
 		}
 
 		public void Unlock() {
+		}
+
+		public void Dispose() {
+			Stream = null;
 		}
 	}
 
