@@ -690,6 +690,7 @@ namespace Alnodor {
 				dev.Dispose ();
 				dev = null;
 			}
+			GC.SuppressFinalize (this);
 		}
 		#endregion
 
