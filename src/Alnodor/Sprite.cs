@@ -27,14 +27,18 @@ namespace Alnodor {
 		/// bmp の一部をテクスチャにする
 		/// </summary>
 		public Sprite(Bitmap bmp, int x, int y, int w, int h) {
-			surface.Texture = new Texture(dev, bmp.Clone(new Rectangle(x, y, w, h), bmp.PixelFormat), Usage.None, Pool.Managed);
+			using (Bitmap part = bmp.Clone(new Rectangle(x, y, w, h), bmp.PixelFormat)) {
+				surface.Texture = new Texture(dev, part, Usage.None, Pool.Managed);
+			}
 		}
 
 		/// <summary>
 		/// 描画先にできるオフスクリーン
 		/// </summary>
 		public Sprite(int w, int h) {
-			surface.Texture = new Texture(dev, new Bitmap(w, h), Usage.RenderTarget, Pool.Default);
+			using (Bitmap bmp = new Bitmap(w, h)) {
+				surface.Texture = new Texture(dev, bmp, Usage.RenderTarget, Pool.Default);
+			}
 			surface.Surface = surface.Texture.GetSurfaceLevel(0);
 		}
 
@@ -59,6 +63,9 @@ namespace Alnodor {
 		}
 
 		public void Dispose() {
+			if (surface.Surface != null) {
+				surface.Surface.Dispose();
+			}
 			surface.Texture.Dispose();
 		}
 	}

@@ -96,7 +96,7 @@ namespace Microsoft.DirectX.Direct3D {
 		internal Bitmap Bitmap;
 
 		public Texture(Device device, Bitmap bitmap, Usage usage, Pool pool) {
-			Bitmap = bitmap;
+			Bitmap = new Bitmap(bitmap);
 		}
 
 		public Surface GetSurfaceLevel(int level) {
