@@ -316,12 +316,12 @@ public class Resource
                         盾.Def("クリスタルのたて", 0, 80, 50, ドラゴンシールド, ItemAttribute.たまに半減);
                 }
 
-                using (ItemDef 鎧 = new ItemDef(ItemSubType.マント))
+                using (ItemDef マント = new ItemDef(ItemSubType.マント))
                 {
-                        鎧.Def("あらしのマント\u3000", 0, 0, 0, ItemAttribute.水弱耐性, ItemAttribute.風半減, ItemAttribute.雷半減);
-                        鎧.Def("たびびとのマント", 0, 0, 0, ItemAttribute.水弱耐性, ItemAttribute.風弱耐性);
-                        鎧.Def("まもりのマント\u3000", 0, 0, 0, ItemAttribute.たまに半減);
-                        鎧.Def("エルフのマント\u3000", 0, 5, 50, ItemAttribute.すばやさ_小);
+                        マント.Def("あらしのマント\u3000", 0, 0, 0, ItemAttribute.水弱耐性, ItemAttribute.風半減, ItemAttribute.雷半減);
+                        マント.Def("たびびとのマント", 0, 0, 0, ItemAttribute.水弱耐性, ItemAttribute.風弱耐性);
+                        マント.Def("まもりのマント\u3000", 0, 0, 0, ItemAttribute.たまに半減);
+                        マント.Def("エルフのマント\u3000", 0, 5, 50, ItemAttribute.すばやさ_小);
                 }
 
                 using (ItemDef 頭 = new ItemDef(ItemSubType.帽子))
@@ -368,11 +368,11 @@ public class Resource
                         服.Def("しじんのふく\u3000\u3000", 0, 80, 50, ItemAttribute.歌アップ);
                         服.Def("だいちのころも\u3000", 0, 80, 50, ItemAttribute.まりょく_小, ItemAttribute.土半減, ItemAttribute.土アップ);
                 }
-                using (ItemDef 服αM = new ItemDef(ItemSubType.ローブ))
+                using (ItemDef ローブ = new ItemDef(ItemSubType.ローブ))
                 {
-                        服αM.Def("くろのローブ\u3000\u3000", 0, 80, 50, ItemAttribute.まりょく_大, ItemAttribute.火アップ, ItemAttribute.氷アップ, ItemAttribute.雷アップ);
-                        服αM.Def("しろのローブ\u3000\u3000", 0, 80, 50, ItemAttribute.まりょく_大, ItemAttribute.水アップ, ItemAttribute.土アップ, ItemAttribute.風アップ, ItemAttribute.光アップ);
-                        服αM.Def("やみのローブ\u3000\u3000", 0, 80, 50, ItemAttribute.まりょく_大, ItemAttribute.毒アップ, ItemAttribute.土アップ, ItemAttribute.闇アップ);
+                        ローブ.Def("くろのローブ\u3000\u3000", 0, 80, 50, ItemAttribute.まりょく_大, ItemAttribute.火アップ, ItemAttribute.氷アップ, ItemAttribute.雷アップ);
+                        ローブ.Def("しろのローブ\u3000\u3000", 0, 80, 50, ItemAttribute.まりょく_大, ItemAttribute.水アップ, ItemAttribute.土アップ, ItemAttribute.風アップ, ItemAttribute.光アップ);
+                        ローブ.Def("やみのローブ\u3000\u3000", 0, 80, 50, ItemAttribute.まりょく_大, ItemAttribute.毒アップ, ItemAttribute.土アップ, ItemAttribute.闇アップ);
                 }
 
                 using (ItemDef 腕 = new ItemDef(ItemSubType.小手))
@@ -393,10 +393,10 @@ public class Resource
                         装飾.Def("リフレクトリング", 0, 80, 50, ItemAttribute.オートリフレク);
                 }
 
-                using (ItemDef つめたいけん = new ItemDef(ItemSubType.靴))
+                using (ItemDef 靴 = new ItemDef(ItemSubType.靴))
                 {
-                        つめたいけん.Def("エルメスのくつ\u3000", 0, 0, 0, ItemAttribute.オートヘイスト);
-                        つめたいけん.Def("りゅうきしのくつ", 0, 0, 0, ItemAttribute.ジャンプ可能);
+                        靴.Def("エルメスのくつ\u3000", 0, 0, 0, ItemAttribute.オートヘイスト);
+                        靴.Def("りゅうきしのくつ", 0, 0, 0, ItemAttribute.ジャンプ可能);
                 }
         }
 
