@@ -130,7 +130,7 @@ namespace Scene
 			peldaria.AlphaBrend(AlphaBrendType.Normal);
 		}
 
-		void Fox()
+		void BrendTest()
 		{
 			peldaria.DrawImage2(image2, 640, 340);
 
