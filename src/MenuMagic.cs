@@ -36,10 +36,10 @@ namespace Scene
         {
             var C = chi.Ref;
 
-            using (var maplink = fx.Relation(0, 0))
+            using (var mahou = fx.Relation(0, 0))
             {
-                DrawChipBox(maplink, 6, 1);
-                maplink.Draw(@"まほう");
+                DrawChipBox(mahou, 6, 1);
+                mahou.Draw(@"まほう");
             }
             using (var hazusu = fx.Relation(9, 0))
             {

@@ -52,11 +52,11 @@ namespace Scene
 
             if (!orderSetup)
             {
-                using (var oX = fx.Relation(48, 00))
+                using (var ClassF = fx.Relation(48, 00))
                 {
-                    DrawChipBox(oX, 10, 2);
-                    if (CursorFrame && 0 <= (int)cursor && (int)cursor <= 1) DrawCursor(oX, cursor);
-                    oX.Draw(@"クラス", @"アビリティ");
+                    DrawChipBox(ClassF, 10, 2);
+                    if (CursorFrame && 0 <= (int)cursor && (int)cursor <= 1) DrawCursor(ClassF, cursor);
+                    ClassF.Draw(@"クラス", @"アビリティ");
                 }
                 using (var MenuF = fx.Relation(48, 6))
                 {

@@ -17,8 +17,8 @@ namespace Scene
 
         public bool User()
         {
-            var Shio = inp.Pressed.Button;
-            if (Shio == Button.B) return false;
+            var button = inp.Pressed.Button;
+            if (button == Button.B) return false;
             return true;
         }
 
