@@ -68,7 +68,7 @@ namespace Scene
 
                 var ms = compact ? new Point(150, 16) : new Point(140, 16);
                 magics.SetUnit(magics.unitX, ms.Y);
-                magics.X += compact ? 2 : 2;
+                magics.X += 2;
                 magics.SetUnit(ms.X, ms.Y);
 
                 for (int I = 0; I < magslist.Length; I++)

@@ -584,8 +584,7 @@ namespace Alnodor {
 			} catch (D3D.DeviceLostException e) {
 				int i;
 				if (!dev.CheckCooperativeLevel(out i)) {
-					D3D.ResultCode result = (D3D.ResultCode)i;
-					switch ((int)result) {
+					switch (i) {
 					case (int)D3D.ResultCode.DeviceLost:
 						System.Threading.Thread.Sleep(10);
 						break;

@@ -64,28 +64,28 @@ namespace Scene
 			times.XRatio = 0.5F;
 			times.YRatio = 0.5F;
 
-			Base.text = new Alnodor.Fontlet(times, (float)8, (float)8 + 2, 0.0F, 0.0F, 0.0F, 20.0F, System.Drawing.Color.FromArgb(240, 240, 240));
+			Base.text = new Alnodor.Fontlet(times, 8, 8 + 2, 0.0F, 0.0F, 0.0F, 20.0F, System.Drawing.Color.FromArgb(240, 240, 240));
 			Base.fx = Base.text.Relation(11.0F, 2.0F);
 			Alnodor.Font smallfont0 = new Alnodor.Font("Arial", 32, Alnodor.FontStyle.Regular);
 			smallfont0.XRatio = 0.5F;
 			smallfont0.YRatio = 0.5F;
-			smallfont = new Alnodor.Fontlet(smallfont0, (float)1, (float)1, 0.0F, 0.0F, 0.0F, 16.0F, System.Drawing.Color.FromArgb(0xFF, 0xFF, 0xFF));
-			Base.emp = new Alnodor.Fontlet(arial, (float)8, (float)8 + 2, 0.0F, 0.0F, 0.0F, 20.0F, System.Drawing.Color.FromArgb(64, 224, 128));
+			smallfont = new Alnodor.Fontlet(smallfont0, 1, 1, 0.0F, 0.0F, 0.0F, 16.0F, System.Drawing.Color.FromArgb(0xFF, 0xFF, 0xFF));
+			Base.emp = new Alnodor.Fontlet(arial, 8, 8 + 2, 0.0F, 0.0F, 0.0F, 20.0F, System.Drawing.Color.FromArgb(64, 224, 128));
 			Base.emp = Base.emp.Relation(11.0F, 2.0F);
 
 			Base.bmp2 = new Alnodor.Image("ff1jobs.png", Alnodor.ImageType.Colorkey);
 			Base.bmp3 = new Alnodor.Image("chips.png", Alnodor.ImageType.Colorkey);
 			Base.war = new Alnodor.Sprite[12 * 11];
 			for(int y = 0; y < 12; y++)
-				for(int x = 0; x < 11; x++) Base.war[x + y * 11] = new Alnodor.Sprite((System.Drawing.Bitmap)Base.bmp2, x * 32, y * 32, 32, 32);
+				for(int x = 0; x < 11; x++) Base.war[x + y * 11] = new Alnodor.Sprite(Base.bmp2, x * 32, y * 32, 32, 32);
 
 			Base.chip = new Alnodor.Sprite[8 * 8];
 			for(int y = 0; y < 8; y++)
-				for(int x = 0; x < 8; x++) Base.chip[x + y * 8] = new Alnodor.Sprite((System.Drawing.Bitmap)Base.bmp3, x * 16, y * 16, 16, 16);
+				for(int x = 0; x < 8; x++) Base.chip[x + y * 8] = new Alnodor.Sprite(Base.bmp3, x * 16, y * 16, 16, 16);
 
 			Base.chip8 = new Alnodor.Sprite[128];
 			for(int y = 0; y < 8; y++)
-				for(int x = 0; x < 16; x++) Base.chip8[x + y * 16] = new Alnodor.Sprite((System.Drawing.Bitmap)Base.bmp3, x * 8, y * 8 + 128, 8, 8);
+				for(int x = 0; x < 16; x++) Base.chip8[x + y * 16] = new Alnodor.Sprite(Base.bmp3, x * 8, y * 8 + 128, 8, 8);
 
 			Alnodor.Font.Alternate('○', Base.chip8[0]);
 			Alnodor.Font.Alternate('●', Base.chip8[1]);

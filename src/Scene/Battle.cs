@@ -208,7 +208,7 @@ namespace Scene
 			{
 				DrawChipBox(f, 20, 5);
 				for(int i = 0; i != 2; ++i)
-					f.Draw(0, (float)i, "{0,-9}{1}", "エーギル", 3);
+					f.Draw(0, i, "{0,-9}{1}", "エーギル", 3);
 			}
 
 			using(Fontlet f2 = text.Relation(26, 36))
@@ -217,9 +217,9 @@ namespace Scene
 				for(int i = 0; i != Party.chars.Count; ++i)
 				{
 					Character chr = Party.chars[i];
-					f2.Draw(0, (float)i, "{0}", chr.name);
-					f2.Draw(14, (float)i, "{0,4}/{1,4} {2,3}", chr.Hitpoint, chr.MaxHitpoint, chr.Magicpoint);
-					f2.Draw(42, (float)i, "----");
+					f2.Draw(0, i, "{0}", chr.name);
+					f2.Draw(14, i, "{0,4}/{1,4} {2,3}", chr.Hitpoint, chr.MaxHitpoint, chr.Magicpoint);
+					f2.Draw(42, i, "----");
 				}
 			}
 
@@ -229,10 +229,10 @@ namespace Scene
 				DrawChipBox(f, 12, 5);
 				for(int i=0; i != 5; ++i)
 				{
-					f.Draw(0, (float)i, "{0,-6}", listBattle[i]);
+					f.Draw(0, i, "{0,-6}", listBattle[i]);
 				}
 
-				DrawCursor(f, (int)2);
+				DrawCursor(f, 2);
 			}
 
 			if(form.BackgroundAlpha != 0)
