@@ -94,7 +94,7 @@ namespace Scene
 			Alnodor.Font.Alternate('/', Base.chip8[43]);
 			for(int i = 0; i < 10; i++) Alnodor.Font.Alternate(i.ToString()[0], Base.chip8[32 + i]);
 			string str = "@ABCDEFGHIJKLMNOPQRSTUVWXYZ";
-			for(int i = 0; i < 27; i++) Alnodor.Font.Alternate(str[i], Base.chip8[48 + i]);
+			for(int i = 0; i < str.Length; i++) Alnodor.Font.Alternate(str[i], Base.chip8[48 + i]);
 			Base.image2 = Base.peldaria.CreateImage("Resource/Background/cave.png");
 		}
 

@@ -227,7 +227,7 @@ namespace Scene
 			using(Fontlet f = text.Relation(9, 36))
 			{
 				DrawChipBox(f, 12, 5);
-				for(int i=0; i != 5; ++i)
+				for(int i=0; i != listBattle.Length; ++i)
 				{
 					f.Draw(0, i, "{0,-6}", listBattle[i]);
 				}
